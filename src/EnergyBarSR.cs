@@ -28,6 +28,13 @@ public class EnergyBarSR : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
+        if (!CanCollid)
+        {
+            CanCollid = true;
+            progressBarImg.fillAmount -= 1f / FindObjectOfType<ParkingDestination>().CollisionCount;
+            LevFailedShow();
+            StartCoroutine(CanCollids());
+        }
     }
 
     IEnumerator CanCollids()

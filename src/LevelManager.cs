@@ -239,7 +239,7 @@ public class LevelManager : MonoBehaviour {
 		}
 
 		// The checkpoint total is the trap child's own child count plus one, so 4 children show 5.
-		if(timetrap!=null && totalChkPoint!=null)
+		if(timetrap!=null && totalChkPoint!=null && PlayerPrefs.GetInt ("Mode") == 2 && PlayerPrefs.GetInt ("LevelIDTIME") >9 && PlayerPrefs.GetInt ("LevelIDTIME") <20)
 			totalChkPoint.text=""+(timetrap.GetChild(PlayerPrefs.GetInt ("LevelIDTIME")-10).childCount+1);
 
 		if(objectivetext!=null)
@@ -375,9 +375,8 @@ public class LevelManager : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("Mode")==1)
 		{
-			// In level mode the ID goes up by one while it is 29 or less, so 29 becomes 30; higher
-			// values wrap to 0.
-			if(PlayerPrefs.GetInt("LevelID")<=29)
+			// In level mode the ID goes up by one below 29; the last level, 29, wraps to 0.
+			if(PlayerPrefs.GetInt("LevelID")<29)
 				PlayerPrefs.SetInt("LevelID", PlayerPrefs.GetInt("LevelID")+1);
 		    else
 		       PlayerPrefs.SetInt("LevelID", 0 );
@@ -594,12 +593,10 @@ public class LevelManager : MonoBehaviour {
 
 	public void ControllMenu(){
 
-		// This switches the "controll" key, which is separate from the "Controll" key read
-		// elsewhere, because PlayerPrefs keys are case sensitive.
-		if (PlayerPrefs.GetInt ("controll") == 1) {
-			PlayerPrefs.SetInt ("controll", 2);
-		} else if (PlayerPrefs.GetInt ("controll") == 2) {
-			PlayerPrefs.SetInt ("controll", 1);
+		if (PlayerPrefs.GetInt ("Controll") == 1) {
+			PlayerPrefs.SetInt ("Controll", 2);
+		} else if (PlayerPrefs.GetInt ("Controll") == 2) {
+			PlayerPrefs.SetInt ("Controll", 1);
 		} 
 		SoundController.Static.PlayButtonClickSound ();
 	}
@@ -633,6 +630,7 @@ public class LevelManager : MonoBehaviour {
 
 	public void ShowDisGear()
 	{
+		DistanceTxt.text = "" + (int)PlayerSrObj.distanceTravelled + " M";
 	}
 
 

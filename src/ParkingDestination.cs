@@ -221,15 +221,13 @@ public class ParkingDestination : MonoBehaviour {
                 distTravelTxt.text = "" + PlayerPrefs.GetInt("tspeed");
                 distancetextMsg.text = "Total Speed ";
             } else {
-                // Exactly 10 minutes or 10 seconds matches no branch, so the text is left
-                // unchanged.
                 if (min1 < 10 && sec1 < 10) {
                     distTravelTxt.text = "0" + (int)min1 + ":0" + (int)sec1;
-                } else if (min1 > 10 && sec1 < 10) {
+                } else if (min1 >= 10 && sec1 < 10) {
                     distTravelTxt.text = "" + (int)min1 + ":0" + (int)sec1;
-                } else if (min1 < 10 && sec1 > 10) {
+                } else if (min1 < 10 && sec1 >= 10) {
                     distTravelTxt.text = "0" + (int)min1 + ":" + (int)sec1;
-                } else if (min1 > 10 && sec1 > 10) {
+                } else if (min1 >= 10 && sec1 >= 10) {
                     distTravelTxt.text = "" + (int)min1 + ":" + (int)sec1;
                 }
                 distancetextMsg.text = "Best Time ";
@@ -254,11 +252,11 @@ public class ParkingDestination : MonoBehaviour {
                     {
                         yourtime.text = "0" + (int)minutes + ":0" + (int)seconds;
                     }
-                    else if (minutes > 10 && seconds < 10)
+                    else if (minutes >= 10 && seconds < 10)
                     {
                         yourtime.text = "" + (int)minutes + ":0" + (int)seconds;
                     }
-                    else if (minutes < 10 && seconds > 10)
+                    else if (minutes < 10 && seconds >= 10)
                     {
                         yourtime.text = "0" + (int)minutes + ":" + (int)seconds;
                     }
@@ -364,6 +362,7 @@ public class ParkingDestination : MonoBehaviour {
                     PlayerPrefs.SetInt("Lev" + PlayerPrefs.GetInt("LevelIDTIME"), BeatTimeTrophy.beatTimeCounter);
                     Time.timeScale = 0f;
                     PlayerPrefs.SetInt("Distance", (int) mycarController.distanceTravelled);
+                    PlayerPrefs.SetInt("TravelledDistance", PlayerPrefs.GetInt("TravelledDistance") + PlayerPrefs.GetInt("Distance"));
                     SoundController.Static.PlayLevlComptSound();
                     
                     if (PlayerPrefs.GetInt("Mode") == 1)
