@@ -327,6 +327,8 @@ public class GameTests
     [Fact]
     public void FinishPaysTheBonusUnlocksAndSavesTheTrophy()
     {
+        Environment.SetEnvironmentVariable("PLAY_GAMES_USER", "Rider");
+        Host.Load(0);
         Race(2, 0);
         Finish(20);
         Assert.True(Shown("levcomptObj") && Shown("trophyObj0") && !Shown("Controller"));
@@ -335,6 +337,7 @@ public class GameTests
         Assert.Equal(new[] { 7200, 2, 1 }, new[] { "Tcoins", "LevelNumTM", "Lev0" }.Select(Pref));
         Assert.InRange(Pref("TravelledDistance"), 330, 336);
         Assert.Equal(0f, Time.timeScale);
+        Assert.Contains("Achievement: ACHIEVEMENT_ID_1 100", output.ToString());
     }
 
     [Fact]
@@ -473,12 +476,19 @@ public class GameTests
     }
 
     [Fact]
-    public void MiniMapMarkerMovesBySpeedAndDistanceShows()
+    public void MiniMapMarkerMovesBySpeed()
     {
         Race(2, 0);
         Play("LevelManager.LetsPlayNow", "ride 36", "wait 2");
         Assert.InRange(Host.Find("BikerUI").GetComponent<RectTransform>().anchoredPosition.x, 20f, 21f);
-        Assert.Equal("20 M", Text("DistanceTxt"));
+    }
+
+    [Fact]
+    public void DistanceShowsWhileRiding()
+    {
+        Race(1, 0);
+        Play("ride 18", "wait 2");
+        Assert.Equal("10 M", Text("DistanceTxt"));
     }
 
     [Fact]
