@@ -15,7 +15,7 @@ public static class Scenes
     static readonly Dictionary<string, int> Sizes = new Dictionary<string, int>
     {
         ["Stars"] = 4, ["stars"] = 4, ["levcp"] = 4, ["trophyObj"] = 3, ["gearSP"] = 2, ["checkpos"] = 3,
-        ["qualitycol"] = 3, ["exitSp"] = 5, ["audioSources"] = 1,
+        ["qualitycol"] = 3, ["exitSp"] = 5,
     };
 
     public static void Build(Scene scene)
@@ -34,9 +34,8 @@ public static class Scenes
     {
         GameManager game = Add<GameManager>();
         Fill(game);
-        foreach (GameObject page in new[] { game.SelectionMenuObj, game.ModeObj, game.LevelPageObjTIME, game.GarageObj,
-                     game.exitMenuObj, game.cashStoreObj, game.soundMenuObj, game.InfomenuObj })
-            page.SetActive(false);
+        Hide(game.SelectionMenuObj, game.ModeObj, game.LevelPageObjTIME, game.GarageObj, game.exitMenuObj, game.cashStoreObj,
+            game.soundMenuObj, game.InfomenuObj);
         Fill(Add<SoundManager>());
         Transform levelPage = game.LevelPageObjTIME.transform;
         LevelSelect select = Add<LevelSelect>(levelPage);
