@@ -72,13 +72,13 @@ public static class Scenes
         Hide(level.AllCars);
         foreach (Transform end in level.EndPos)
             end.position = new Vector3(0, 0, 500);
+        Image energyBar = New("progressBarImg", level.healthObj.transform, typeof(Image)).GetComponent<Image>();
         foreach (GameObject car in level.AllCars)
         {
             car.tag = "Player";
             EnergyBarSR energy = car.GetComponent<EnergyBarSR>();
             energy.plarerCar = car.GetComponent<BikeControl>();
-            energy.progressBarImg = level.AllCars[0].GetComponent<EnergyBarSR>().progressBarImg
-                ?? New("progressBarImg", level.healthObj.transform, typeof(Image)).GetComponent<Image>();
+            energy.progressBarImg = energyBar;
         }
         BikeControl bike = level.AllCars[0].GetComponent<BikeControl>();
         level.loadingObj.AddComponent<ImageRotationScript>().mainTransform = level.loadingObj.transform;
