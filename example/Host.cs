@@ -35,7 +35,15 @@ public static class Host
 
     /// <summary>Any object of the scene by name, shown or hidden.</summary>
     public static GameObject Find(string name) =>
-        Object.FindObjectsOfType<Transform>(true).First(t => t.gameObject.name == name).gameObject;
+        Object.FindObjectsOfType<Transform>(true).FirstOrDefault(t => t.gameObject.name == name)?.gameObject;
+
+    /// <summary>What a line names, or null after a line saying it is not there.</summary>
+    static T Found<T>(T thing, string name) where T : class
+    {
+        if (thing == null)
+            Console.WriteLine(name + ": not found");
+        return thing;
+    }
 
     /// <summary>Carries out one line, then runs a frame.</summary>
     public static void Run(string line)
@@ -57,22 +65,24 @@ public static class Host
                 bike.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, Number(w[1]) / 3.6f);
                 break;
             case "enter":
-                GameObject.Find(w[1]).SendMessage("OnTriggerEnter", bike.GetComponent<Collider>());
+                Found(GameObject.Find(w[1]), w[1])?.SendMessage("OnTriggerEnter", bike.GetComponent<Collider>());
                 break;
             case "hit":
-                GameObject other = GameObject.Find(w[1]);
+                GameObject other = Found(GameObject.Find(w[1]), w[1]);
+                if (other == null)
+                    break;
                 other.SendMessage("OnCollisionEnter", new Collision(bike.gameObject));
                 bike.gameObject.SendMessage("OnCollisionEnter", new Collision(other));
                 break;
             case "slide":
-                GameObject.Find(w[1]).GetComponent<Slider>().value = Number(w[2]);
+                Found(GameObject.Find(w[1])?.GetComponent<Slider>(), w[1])?.value = Number(w[2]);
                 break;
             case "show":
                 foreach (Text text in Object.FindObjectsOfType<Text>())
                     Console.WriteLine(text.gameObject.name + ": " + text.text);
                 break;
             case "active":
-                Console.WriteLine(w[1] + ": " + Find(w[1]).activeInHierarchy);
+                Console.WriteLine(w[1] + ": " + (Find(w[1])?.activeInHierarchy.ToString() ?? "not found"));
                 break;
             case "pref":
                 string key = w[1];
@@ -93,10 +103,14 @@ public static class Host
     static void Press(string call, object[] args)
     {
         string[] parts = call.Split('.');
-        Type type = typeof(BikeControl).Assembly.GetType(parts[0]);
+        Type type = Found(typeof(BikeControl).Assembly.GetType(parts[0]), parts[0]);
+        MethodInfo method = type == null ? null : Found(type.GetMethod(parts.Last()), call);
+        Object target = method == null ? null : Found(Object.FindObjectOfType(type), parts[0] + " on screen");
+        if (target == null)
+            return;
         try
         {
-            type.GetMethod(parts[1]).Invoke(Object.FindObjectOfType(type), args);
+            method.Invoke(target, args);
         }
         catch (TargetInvocationException e)
         {

@@ -238,9 +238,9 @@ public class LevelManager : MonoBehaviour {
 			}
 		}
 
-		// The checkpoint total is the trap child's own child count plus one, so 4 children show 5.
+		// The checkpoint total is the trap child's own child count, so 4 children show 4.
 		if(timetrap!=null && totalChkPoint!=null && PlayerPrefs.GetInt ("Mode") == 2 && PlayerPrefs.GetInt ("LevelIDTIME") >9 && PlayerPrefs.GetInt ("LevelIDTIME") <20)
-			totalChkPoint.text=""+(timetrap.GetChild(PlayerPrefs.GetInt ("LevelIDTIME")-10).childCount+1);
+			totalChkPoint.text=""+(timetrap.GetChild(PlayerPrefs.GetInt ("LevelIDTIME")-10).childCount);
 
 		if(objectivetext!=null)
 		{
@@ -361,6 +361,9 @@ public class LevelManager : MonoBehaviour {
 		{
 			totalspeedText.text=""+PlayerPrefs.GetInt("tspeed");
 		}
+		isPauseMenu = pauseMenuObj.activeSelf;
+		isLevelComplete = levcomptObj.activeSelf;
+		isLevelFailed = levFailedObj.activeSelf;
 
 	}
 	public void DoubleReward()

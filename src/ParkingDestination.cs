@@ -238,15 +238,9 @@ public class ParkingDestination : MonoBehaviour {
                 {
                     // Whole-second difference from the limit to the current clock, clamped at 0;
                     // it is what the count-up time bonus below is based on.
-                    if (min1 > minutes)
-                        min1 = (int)(min1 - (int)minutes);
-                    else
-                        min1 = 0;
-
-                    if (sec1 > seconds)
-                        sec1 = (int)(sec1 - (int)seconds);
-                    else
-                        sec1 = 0;
+                    float left = Mathf.Max(0, (int)min1 * 60 + (int)sec1 - (int)minutes * 60 - (int)seconds);
+                    min1 = Mathf.Floor(left / 60);
+                    sec1 = left % 60;
 
                     if (minutes < 10 && seconds < 10)
                     {
@@ -456,8 +450,7 @@ public class ParkingDestination : MonoBehaviour {
     public void TimeUp() {
         
         if (LevelManager.StaticInstance.isReadytoGo == true && LevComptMenu.activeSelf == false) {
-            // Rolls over at 59 rather than 60, so each minute shown takes about 59 real seconds.
-            if (seconds >= 59) {
+            if (seconds >= 60) {
                 seconds = 0;
                 minutes += 1;
                 _text.text = minutes.ToString("f0") + ":0" + seconds.ToString("f0");
@@ -483,8 +476,7 @@ public class ParkingDestination : MonoBehaviour {
     {
         if (LevelManager.StaticInstance.isReadytoGo == true)
         {
-            // Same 59-second rollover as TimeUp, so totalMin is a little ahead of real minutes.
-            if (totalSec >= 59)
+            if (totalSec >= 60)
             {
                 totalSec = 0;
                 totalMin += 1;

@@ -31,7 +31,8 @@ public class SoundController : MonoBehaviour {
 	}
 
 	public void PlayStartEngineSound () {
-       	swithAudioSources (EngineSound);
+		if (PlayerPrefs.GetInt ("VSound") != 1)
+       		swithAudioSources (EngineSound);
 	}
 
     public void PlayLevlComptSound(){
@@ -39,7 +40,8 @@ public class SoundController : MonoBehaviour {
 	}
     public void PlayHornSound()
     {
-        swithAudioSources(HornSound);
+        if (PlayerPrefs.GetInt("VSound") != 1)
+            swithAudioSources(HornSound);
         
     }
     public void PlayStarsSound()

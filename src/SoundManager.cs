@@ -47,16 +47,19 @@ public class SoundManager : MonoBehaviour {
 			TiltOFF.SetActive (false);
 			TiltON.SetActive (true);
 		}
+		SetQualityLevel (PlayerPrefs.GetInt ("Quality"));
     }
 
 	void Update () {
 		// Scene 0 saves the music volume every frame. Other scenes save the sound volume and apply
-		// it to the listener every frame.
+		// it to the listener every frame, and mute the music while "GMusic" is 1.
 		if (SceneManager.GetActiveScene().buildIndex == 0) {
 			setMusicVol();
 		} else {
 			PlayerPrefs.SetFloat("SoundVol", soundvol.value);
 			AudioListener.volume = soundvol.value;
+			if (musicObj != null)
+				musicObj.mute = PlayerPrefs.GetInt ("GMusic") == 1;
 		}
 	}
 

@@ -35,10 +35,9 @@ public class TimerCheckPoints : MonoBehaviour {
             if (CanCollid != true)
             {
 
-                parkTimerObj.minutes = parkTimerObj.minutes + min;
-                // Minutes and seconds are added separately, so seconds can pass 59: 50 + 20 gives
-                // 70.
-                parkTimerObj.seconds = parkTimerObj.seconds + sec;
+                // Whole minutes of the seconds are carried: 50 + 20 gives 1:10.
+                parkTimerObj.minutes = parkTimerObj.minutes + min + Mathf.Floor((parkTimerObj.seconds + sec) / 60);
+                parkTimerObj.seconds = (parkTimerObj.seconds + sec) % 60;
                  CanCollid = true;
                 Invoke("canCollides", 3.0f);
                 parkTimerObj.setProgressTimer();

@@ -147,6 +147,16 @@ public class GameTests
     }
 
     [Fact]
+    public void LinesNamingWhatIsNotThereSaySoAndTheNextLineRuns()
+    {
+        Play("GameManager.SeltoLevelMenu", "LevelSelect.LoadLevel 0", "active NoSuchName", "NoType.Run", "GameManager.NoMethod",
+            "GameManager.SeltoHomeMenu");
+        Assert.Equal(new[] { "LevelSelect on screen: not found", "NoSuchName: not found", "NoType: not found", "GameManager.NoMethod: not found" },
+            output.ToString().Split('\n').Where(l => l.Contains("not found")).Select(l => l.Trim()));
+        Assert.True(Shown("MainMenuObj"));
+    }
+
+    [Fact]
     public void FreeModeWeatherPicksTheSceneAndLoadLevelLoadsTheIndex()
     {
         Play("GameManager.SetMode 3", "GameManager.FreeMode 2");
@@ -195,6 +205,7 @@ public class GameTests
         Play("SoundManager.ControllMenuWheel");
         Assert.Equal(1, Pref("Controll"));
         Play("SoundManager.SetQualityLevel 3");
+        Host.Load(0);
         Assert.Equal(3, Pref("Quality"));
         Assert.Equal(Color.yellow, Host.Find("bestImg").GetComponent<Image>().color);
     }
@@ -244,7 +255,7 @@ public class GameTests
         Assert.Contains("Achievement: YOUR_ACHIEVEMENT_ID_DISTANCE_1", output.ToString());
         Host.Load(0);
         Race(2, 12);
-        Assert.Equal(("FUEL", "4"), (Text("energytext"), Text("totalChkPoint")));
+        Assert.Equal(("FUEL", "3"), (Text("energytext"), Text("totalChkPoint")));
         Assert.Equal("Ride fast to gain time at every checkpoint!", Text("objectivetext"));
     }
 
@@ -279,6 +290,12 @@ public class GameTests
         Assert.True(!Shown("pauseMenuObj") && Shown("Controller"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal((1, 1), (Pref("GMusic"), Pref("VSound")));
+        AudioSource music = Find<SoundManager>().musicObj;
+        Play("SoundController.PlayHornSound");
+        Assert.True(music.mute);
+        Play("LevelManager.gameSoundToON", "LevelManager.vehicleSoundToON", "SoundController.PlayHornSound");
+        Assert.False(music.mute);
+        Assert.Single(output.ToString().Split('\n'), l => l.Trim() == "Sound: HornSound");
         Play("LevelManager.ControllMenu");
         Assert.Equal(1, Pref("Controll"));
         Assert.False(Shown("SteerBtnleft"));
@@ -333,8 +350,8 @@ public class GameTests
         Finish(20);
         Assert.True(Shown("levcomptObj") && Shown("trophyObj0") && !Shown("Controller"));
         Assert.Equal(("01:10", "00:20"), (Text("distTravelTxt"), Text("yourtime")));
-        Assert.Equal(("$ 1000", "$ 6000", "$ 7000"), (Text("rewardsTxt"), Text("damageTxt"), Text("totalBonusTxt")));
-        Assert.Equal(new[] { 7200, 2, 1 }, new[] { "Tcoins", "LevelNumTM", "Lev0" }.Select(Pref));
+        Assert.Equal(("$ 1000", "$ 5000", "$ 6000"), (Text("rewardsTxt"), Text("damageTxt"), Text("totalBonusTxt")));
+        Assert.Equal(new[] { 6200, 2, 1 }, new[] { "Tcoins", "LevelNumTM", "Lev0" }.Select(Pref));
         Assert.InRange(Pref("TravelledDistance"), 330, 336);
         Assert.Equal(0f, Time.timeScale);
         Assert.Contains("Achievement: ACHIEVEMENT_ID_1 100", output.ToString());
@@ -365,8 +382,8 @@ public class GameTests
         Finish(20);
         Play("LevelManager.DoubleReward");
         Assert.True(Shown("doublerewardObj"));
-        Assert.Equal(("$ 1000 X 2", "$ 14000"), (Text("rewardsTxt"), Text("totalBonusTxt")));
-        Assert.Equal(14200, Pref("Tcoins"));
+        Assert.Equal(("$ 1000 X 2", "$ 12000"), (Text("rewardsTxt"), Text("totalBonusTxt")));
+        Assert.Equal(12200, Pref("Tcoins"));
     }
 
     [Fact]
@@ -390,7 +407,8 @@ public class GameTests
         Play("LevelManager.LetsPlayNow", "wait 40");
         Assert.True(Shown("silvertrophy") && !Shown("goldtrophy"));
         Assert.Equal(("00:50", 2), (Text("bestTime"), BeatTimeTrophy.beatTimeCounter));
-        Play("wait 20");
+        Play("wait 19.5");
+        Assert.Equal("00:59", Text("_text"));
         Assert.True(Shown("bronzetrophy"));
         Assert.Equal("1:10", Text("bestTime"));
         Assert.False(Shown("levFailedObj"));
@@ -470,8 +488,10 @@ public class GameTests
         Assert.Equal("+ 20 Seconds", Text("speedshowObj_1"));
         Assert.Equal(1f, Host.Find("slowDownFillImg").GetComponent<Image>().fillAmount, 2);
         Assert.False(Shown("timetrap0_0"));
-        Play("wait 15");
-        Assert.Equal("00:14", Text("_text"));
+        Play("wait 5");
+        Assert.Equal("00:24", Text("_text"));
+        Play("enter TimerCheckPoints", "enter TimerCheckPoints");
+        Assert.Equal(("01:04", "3"), (Text("_text"), Text("currentChkPoint")));
         Assert.False(Shown("levFailedObj"));
     }
 
@@ -499,6 +519,9 @@ public class GameTests
         Assert.True(ReverseGearSR.isReverseGear);
         Assert.Equal("gearSP1", Host.Find("ReverseGearSR").GetComponent<Image>().sprite.name);
         Play("ReverseGearSR.showReverseButton");
+        Assert.False(ReverseGearSR.isReverseGear);
+        Assert.Equal("gearSP0", Host.Find("ReverseGearSR").GetComponent<Image>().sprite.name);
+        Play("LevelManager.LetsPlayNow", "LevelManager.PauseMenu1", "ReverseGearSR.showReverse");
         Assert.False(ReverseGearSR.isReverseGear);
         Assert.Equal("gearSP0", Host.Find("ReverseGearSR").GetComponent<Image>().sprite.name);
     }

@@ -58,6 +58,7 @@ namespace UnityEngine
         public static float Floor(float f) => (float)Math.Floor(f);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static float Abs(float f) => Math.Abs(f);
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Random
@@ -98,6 +99,7 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         public float volume = 1f;
+        public bool mute;
 
         public bool isPlaying => false;
 
