@@ -82,7 +82,8 @@ public static class Host
                     Console.WriteLine(text.gameObject.name + ": " + text.text);
                 break;
             case "active":
-                Console.WriteLine(w[1] + ": " + (Find(w[1])?.activeInHierarchy.ToString() ?? "not found"));
+                if (Found(Find(w[1]), w[1]) is GameObject named)
+                    Console.WriteLine(w[1] + ": " + named.activeInHierarchy);
                 break;
             case "pref":
                 string key = w[1];
