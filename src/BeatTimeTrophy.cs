@@ -54,7 +54,7 @@ public class BeatTimeTrophy : MonoBehaviour
                 
                 // Times under a minute show as "00:45", while 135 shows "2:15".
                 if (silverTM < 60)
-                    bestTime.text = "00:" + silverTM;
+                    bestTime.text = "00:" + silverTM.ToString("00");
                 else
                     bestTime.text = "" + silverTM / 60 + ":" + (silverTM % 60).ToString("00");
                beatTimeCounter = 2;
@@ -66,7 +66,7 @@ public class BeatTimeTrophy : MonoBehaviour
                 bronzetrophy.SetActive(true);
                 bestTime.text = "" + bronzeTM;
                 if (bronzeTM < 60)
-                    bestTime.text = "00:" + bronzeTM;
+                    bestTime.text = "00:" + bronzeTM.ToString("00");
                 else
                     bestTime.text = "" + bronzeTM / 60 + ":" + (bronzeTM % 60).ToString("00");
                 beatTimeCounter = 3;

@@ -598,7 +598,7 @@ public class GameManager : MonoBehaviour
         }
         SelectionMenuObj.SetActive(false);
         ModeObj.SetActive(true);
-        for (int j = 0; j < modeAnim.Length - 1; j++)
+        for (int j = 0; j < modeAnim.Length; j++)
         {
             modeAnim[j].DORestart();
         }

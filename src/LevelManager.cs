@@ -507,8 +507,8 @@ public class LevelManager : MonoBehaviour {
 		Time.timeScale = 1f;
 		isFromLevelComptHome = true;
 		SoundController.Static.playBackSound ();
-		//if level complete  save the time spend in level
-		if (levcomptObj.activeSelf) {
+		//if level complete or paused save the time spend in level
+		if (levcomptObj.activeSelf || pauseMenuObj.activeSelf) {
 			PlayerPrefs.SetFloat ("TimeSpend", PlayerPrefs.GetFloat ("TimeSpend") + (Time.time - startTime));
 		}
 		//if lev failed save the time spend in lev 

@@ -396,7 +396,7 @@ public class ParkingDestination : MonoBehaviour {
                     AudioListener.pause = true;
                 }
             }
-        } else {
+        } else if (other.gameObject.tag == "Player") {
             // Mode 3 loops scenes 1 → 2 → 3 → 1 with no completion menu; any other scene index
             // loads nothing.
             if (SceneManager.GetActiveScene().buildIndex == 1){
@@ -428,7 +428,7 @@ public class ParkingDestination : MonoBehaviour {
                     seconds = 0;
                     minutes = 0;
                 }
-                _text.text = minutes.ToString("f0") + ":0" + seconds.ToString("f0");
+                _text.text = minutes.ToString("f0") + ":" + seconds.ToString("00");
             } else {
                 seconds -= Time.deltaTime;
                 string ms;
@@ -451,7 +451,7 @@ public class ParkingDestination : MonoBehaviour {
         
         if (LevelManager.StaticInstance.isReadytoGo == true && LevComptMenu.activeSelf == false) {
             if (seconds >= 60) {
-                seconds = 0;
+                seconds += Time.deltaTime - 60;
                 minutes += 1;
                 _text.text = minutes.ToString("f0") + ":0" + seconds.ToString("f0");
             } else {
@@ -478,7 +478,7 @@ public class ParkingDestination : MonoBehaviour {
         {
             if (totalSec >= 60)
             {
-                totalSec = 0;
+                totalSec += Time.deltaTime - 60;
                 totalMin += 1;
             }
             else
