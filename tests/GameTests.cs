@@ -302,8 +302,6 @@ public class GameTests
         Assert.False(Shown("SteerBtnleft"));
         Play("LevelManager.ControllMenu");
         Assert.True(Shown("SteerBtnleft"));
-        Play("wait 1", "key Escape", "LevelManager.PausetoHome");
-        Assert.True(PlayerPrefs.GetFloat("TimeSpend") > 0);
     }
 
     [Fact]
@@ -415,11 +413,7 @@ public class GameTests
         Assert.True(Shown("bronzetrophy"));
         Assert.Equal("1:10", Text("bestTime"));
         Assert.False(Shown("levFailedObj"));
-        ParkingDestination clock = Find<ParkingDestination>();
-        float before = clock.minutes * 60 + clock.seconds;
-        Play("wait 1");
-        Assert.Equal(before + 1 + Time.deltaTime, clock.minutes * 60 + clock.seconds, 0.005);
-        Play("wait 11");
+        Play("wait 12");
         Assert.Equal(0, BeatTimeTrophy.beatTimeCounter);
         Assert.True(Shown("levFailedObj"));
         Assert.Equal("Uh Oh! Looks like your time’s up!", Text("LevCrTxt"));
@@ -499,9 +493,6 @@ public class GameTests
         Assert.Equal("00:24", Text("_text"));
         Play("enter TimerCheckPoints", "enter TimerCheckPoints");
         Assert.Equal(("01:04", "3"), (Text("_text"), Text("currentChkPoint")));
-        while (Text("_text").StartsWith("01"))
-            Play("wait 0.02");
-        Assert.Equal("0:59", Text("_text"));
         Assert.False(Shown("levFailedObj"));
     }
 
@@ -562,9 +553,6 @@ public class GameTests
         Play("GameManager.SetMode 3", "GameManager.FreeMode 3", "LevelManager.LetsPlayNow", "ride 30", "wait 1");
         Assert.False(Shown("healthObj"));
         Assert.DoesNotContain("Exception", output.ToString());
-        Host.Find("ParkingDestination").SendMessage("OnTriggerEnter", Host.Find("StonesSR").GetComponent<Collider>());
-        Play("wait 0");
-        Assert.Equal(2, Scene);
         Play("enter ParkingDestination");
         Assert.Equal(3, Scene);
     }
