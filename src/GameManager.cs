@@ -178,10 +178,10 @@ public class GameManager : MonoBehaviour
 
     private void Start()
     {
-        TotalCoins.text = string.Empty + PlayerPrefs.GetInt("Tcoins");
-        ModeCoinsTxt.text = string.Empty + PlayerPrefs.GetInt("Tcoins");
-        FreeModeCoinsTxt.text = string.Empty + PlayerPrefs.GetInt("Tcoins");
-        GarageCoinsTxt.text = string.Empty + PlayerPrefs.GetInt("Tcoins");
+        TotalCoins.text = "" + PlayerPrefs.GetInt("Tcoins");
+        ModeCoinsTxt.text = "" + PlayerPrefs.GetInt("Tcoins");
+        FreeModeCoinsTxt.text = "" + PlayerPrefs.GetInt("Tcoins");
+        GarageCoinsTxt.text = "" + PlayerPrefs.GetInt("Tcoins");
         infoVrTxt.text = Application.version + " Version";
         LevelManager.isFromLevelComptRetry = false;
         BeatTimeTrophy.beatTimeCounter = 0;
@@ -307,10 +307,10 @@ public class GameManager : MonoBehaviour
         }
         // Coin labels are refreshed every frame, so a purchase or reward shows at once without
         // extra calls.
-        TotalCoins.text = string.Empty + PlayerPrefs.GetInt("Tcoins");
-        ModeCoinsTxt.text = string.Empty + PlayerPrefs.GetInt("Tcoins");
-        FreeModeCoinsTxt.text = string.Empty + PlayerPrefs.GetInt("Tcoins");
-        GarageCoinsTxt.text = string.Empty + PlayerPrefs.GetInt("Tcoins");
+        TotalCoins.text = "" + PlayerPrefs.GetInt("Tcoins");
+        ModeCoinsTxt.text = "" + PlayerPrefs.GetInt("Tcoins");
+        FreeModeCoinsTxt.text = "" + PlayerPrefs.GetInt("Tcoins");
+        GarageCoinsTxt.text = "" + PlayerPrefs.GetInt("Tcoins");
         // While signed out, the name reverts to the guest label every frame, overriding any cached
         // name.
         if (!Social.localUser.authenticated)
@@ -489,7 +489,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void OptionMenu()
     {
-        if (!(soundMenuObj != null))
+        if (soundMenuObj == null)
         {
             SoundController.Static.PlayButtonClickSound();
             return;
