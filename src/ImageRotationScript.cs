@@ -7,7 +7,7 @@ public class ImageRotationScript : MonoBehaviour
 
     private void Start()
     {
-        mainTransform = base.gameObject.GetComponent<Transform>();
+        mainTransform = gameObject.GetComponent<Transform>();
     }
 
     private void Update()

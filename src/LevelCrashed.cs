@@ -14,7 +14,7 @@ public class LevelCrashed : MonoBehaviour
     private void Start()
     {
         // The car is looked up once at start and destroyed after the crash.
-        mycarController = Object.FindObjectOfType<BikeControl>();
+        mycarController = FindObjectOfType<BikeControl>();
     }
 
     private void OnTriggerEnter(Collider other)
@@ -26,7 +26,7 @@ public class LevelCrashed : MonoBehaviour
             // Invoke runs on scaled time. It still fires because timeScale only becomes 0 inside
             // showPromptDelay.
             Invoke("showPromptDelay", 0.5f);
-            Debug.Log("Crashed : " + base.gameObject.name);
+            Debug.Log("Crashed : " + gameObject.name);
         }
     }
 
@@ -35,6 +35,6 @@ public class LevelCrashed : MonoBehaviour
         // The freeze waits half a second so the crash is visible before the game stops. Menus
         // reset timeScale to 1 in Awake.
         Time.timeScale = 0f;
-        Object.Destroy(mycarController.gameObject);
+        Destroy(mycarController.gameObject);
     }
 }
