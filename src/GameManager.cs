@@ -671,9 +671,9 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("BusBuy", 1);
             // The balance is read again here. The check above only gated entry.
             PlayerPrefs.SetInt("Tcoins", PlayerPrefs.GetInt("Tcoins") - 10000);
-            for (int k = 0; k < tohideObjsBus2.Length; k++)
+            for (int i = 0; i < tohideObjsBus2.Length; i++)
             {
-                tohideObjsBus2[k].SetActive(false);
+                tohideObjsBus2[i].SetActive(false);
             }
             // Achievement progress is reported only while signed in. The result callback is
             // ignored.
@@ -692,9 +692,9 @@ public class GameManager : MonoBehaviour
         else if (index == 1 && PlayerPrefs.GetInt("BusBuy") == 1)
         {
             PlayerPrefs.SetInt("CarID", index);
-            for (int l = 0; l < tohideObjsBus2.Length; l++)
+            for (int i = 0; i < tohideObjsBus2.Length; i++)
             {
-                tohideObjsBus2[l].SetActive(false);
+                tohideObjsBus2[i].SetActive(false);
             }
             GaragetoBackMenu();
         }
@@ -703,9 +703,9 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("CarID", index);
             PlayerPrefs.SetInt("TruckBuy", 1);
             PlayerPrefs.SetInt("Tcoins", PlayerPrefs.GetInt("Tcoins") - 25000);
-            for (int m = 0; m < tohideObjsTruck.Length; m++)
+            for (int i = 0; i < tohideObjsTruck.Length; i++)
             {
-                tohideObjsTruck[m].SetActive(false);
+                tohideObjsTruck[i].SetActive(false);
             }
             if (Social.localUser.authenticated)
             {
@@ -722,9 +722,9 @@ public class GameManager : MonoBehaviour
         else if (index == 2 && PlayerPrefs.GetInt("TruckBuy") == 1)
         {
             PlayerPrefs.SetInt("CarID", index);
-            for (int n = 0; n < tohideObjsTruck.Length; n++)
+            for (int i = 0; i < tohideObjsTruck.Length; i++)
             {
-                tohideObjsTruck[n].SetActive(false);
+                tohideObjsTruck[i].SetActive(false);
             }
             GaragetoBackMenu();
         }
